@@ -466,8 +466,7 @@ namespace Shock
                                 {
                                     switch (xyBrick.Appearance)
                                     {
-                                        case BrickAppearance.WallNormalIce:
-                                        case BrickAppearance.WallExplodedIce:
+                                        case BrickAppearance.Ice:
                                             // Already iced, destroy anyway.
                                             xyBrick.Life = 0; _lastObjectHit = BallHit.BrickOther; game.Score += 205;
                                             break;
@@ -526,8 +525,7 @@ namespace Shock
                                     case BrickAppearance.Hard:
                                         xyBrick.Appearance = BrickAppearance.Ice; UpdateLastTimeHitInfo(true); Sounds.HitBrick(xyBrick.Appearance); _lastObjectHit = BallHit.BrickOther; game.Score += 25;
                                         break;
-                                    case BrickAppearance.WallNormalIce:
-                                    case BrickAppearance.WallExplodedIce:
+                                    case BrickAppearance.Ice:
                                         // Already iced, destroy anyway.
                                         xyBrick.Life = 0; _lastObjectHit = BallHit.BrickOther; game.Score += 205;
                                         break;

@@ -24,7 +24,7 @@ namespace Shock
 
         public bool IsDestroyableByNormalBall()
         {
-            return (this.Appearance != BrickAppearance.Steel &&
+            return (this.Appearance != BrickAppearance.Hard &&
                     this.Appearance != BrickAppearance.Teleport &&
                     this.Appearance != BrickAppearance.NoBrick);
         }

@@ -538,7 +538,7 @@ namespace Shock
             {
                 int ind = 0;
                 int index = 0;
-                Brick brick = new Brick();
+                Brick brick = null;
                 if (potentialBricks.Count == 0)
                 {
                     break;
@@ -686,7 +686,7 @@ namespace Shock
             {
                 int ind = 0;
                 int index = 0;
-                Brick brick = new Brick();
+                Brick brick = null;
                 if (potentialBricks.Count == 0)
                 {
                     break;
@@ -1037,8 +1037,8 @@ namespace Shock
                 // game restarted.
                 if (HasLearned(Shock.RPG.Skills.ShockLordShield))
                 {
-                    const double SHIELD_CHANCE = 60;
-                    const double MONEY_CHANCE = 10;
+                    const int SHIELD_CHANCE = 60;
+                    const int MONEY_CHANCE = 10;
                     if (Defaults.RPG.HasChance(SHIELD_CHANCE))
                     {
                         if (Defaults.RPG.HasChance(MONEY_CHANCE))

@@ -124,6 +124,8 @@ namespace Shock
         public static double RightWallXScreen = 1024;
         public static double LeftWallX = 0;
         public static double RightWallX = 1024;
+        /// <summary>Space kept below the play area; the paddle is raised by it.</summary>
+        public static double PlayAreaYOffset = 0;
 
         public static Game Game;
         public static Panel PanelSounds;

@@ -3,13 +3,6 @@ using System.Windows;
 
 namespace Shock
 {
-    enum PaddleState 
-    {
-        Normal,
-        Weapon,
-        Magnet,
-    }
-
     /// <summary>
     /// Holds one panel per state, indexed by PaddleState value. Each panel's Children[1] is the
     /// stretched middle and Children[2] the right cap.
@@ -60,7 +53,7 @@ namespace Shock
         private double PaddingForImages = 10;
 
         /// <summary>
-        /// The panels must be ordered Normal, Weapon, Magnet to match the enum values.
+        /// The panels must be ordered Normal, Magnet, Weapon to match the enum values.
         /// </summary>
         public Paddle(UIElement paddle, params Panel[] states)
         {

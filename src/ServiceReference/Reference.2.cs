@@ -4,28 +4,13 @@ namespace Shock.ServiceReference {
     
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Runtime.Serialization.DataContractAttribute(Name="HighscoreTable", Namespace="http://schemas.datacontract.org/2004/07/Shock")]
     public partial class HighscoreTable : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        
-        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
         private string DayField;
         
         private string[] NamesField;
         
         private int[] ScoresField;
-        
-        [global::System.ComponentModel.BrowsableAttribute(false)]
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
-            get {
-                return this.extensionDataField;
-            }
-            set {
-                this.extensionDataField = value;
-            }
-        }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string Day {
@@ -65,24 +50,10 @@ namespace Shock.ServiceReference {
                 }
             }
         }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
     }
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Runtime.Serialization.DataContractAttribute(Name="ReportHighscoreTable", Namespace="http://schemas.datacontract.org/2004/07/Shock")]
     public partial class ReportHighscoreTable : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        
-        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
         private double[] FallVelocitiesYField;
         
@@ -93,16 +64,6 @@ namespace Shock.ServiceReference {
         private string[] TimesOfDayField;
         
         private int TotalScoreDisplayedField;
-        
-        [global::System.ComponentModel.BrowsableAttribute(false)]
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
-            get {
-                return this.extensionDataField;
-            }
-            set {
-                this.extensionDataField = value;
-            }
-        }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public double[] FallVelocitiesY {
@@ -168,38 +129,14 @@ namespace Shock.ServiceReference {
                 }
             }
         }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
     }
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.Runtime.Serialization.DataContractAttribute(Name="NetworkResult", Namespace="http://schemas.datacontract.org/2004/07/Shock")]
     public partial class NetworkResult : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
-        
-        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
         private string ReasonField;
         
         private bool SuccessField;
-        
-        [global::System.ComponentModel.BrowsableAttribute(false)]
-        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
-            get {
-                return this.extensionDataField;
-            }
-            set {
-                this.extensionDataField = value;
-            }
-        }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string Reason {
@@ -226,67 +163,11 @@ namespace Shock.ServiceReference {
                 }
             }
         }
-        
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        
-        protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
-            if ((propertyChanged != null)) {
-                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
-            }
-        }
-    }
-}
-
-namespace Shock.ServiceReference {
-    /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ServiceReference.IShockDataService")]
-    public interface IShockDataService {
-        
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IShockDataService/CheckForHighscore", ReplyAction="http://tempuri.org/IShockDataService/CheckForHighscoreResponse")]
-        System.IAsyncResult BeginCheckForHighscore(int score, System.AsyncCallback callback, object asyncState);
-        
-        bool EndCheckForHighscore(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IShockDataService/GetDailyHighscoreTable", ReplyAction="http://tempuri.org/IShockDataService/GetDailyHighscoreTableResponse")]
-        System.IAsyncResult BeginGetDailyHighscoreTable(System.AsyncCallback callback, object asyncState);
-        
-        Shock.ServiceReference.HighscoreTable EndGetDailyHighscoreTable(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IShockDataService/GetReportHighscoreTable", ReplyAction="http://tempuri.org/IShockDataService/GetReportHighscoreTableResponse")]
-        System.IAsyncResult BeginGetReportHighscoreTable(System.AsyncCallback callback, object asyncState);
-        
-        Shock.ServiceReference.ReportHighscoreTable EndGetReportHighscoreTable(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IShockDataService/AddGetReportHighscoreTable", ReplyAction="http://tempuri.org/IShockDataService/AddGetReportHighscoreTableResponse")]
-        System.IAsyncResult BeginAddGetReportHighscoreTable(string name, int score, System.AsyncCallback callback, object asyncState);
-        
-        Shock.ServiceReference.ReportHighscoreTable EndAddGetReportHighscoreTable(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IShockDataService/UserSignUp", ReplyAction="http://tempuri.org/IShockDataService/UserSignUpResponse")]
-        System.IAsyncResult BeginUserSignUp(string email, string password, string alias, System.AsyncCallback callback, object asyncState);
-        
-        Shock.ServiceReference.NetworkResult EndUserSignUp(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IShockDataService/UserLogin", ReplyAction="http://tempuri.org/IShockDataService/UserLoginResponse")]
-        System.IAsyncResult BeginUserLogin(string email, string password, System.AsyncCallback callback, object asyncState);
-        
-        Shock.ServiceReference.NetworkResult EndUserLogin(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IShockDataService/SendReminderEmail", ReplyAction="http://tempuri.org/IShockDataService/SendReminderEmailResponse")]
-        System.IAsyncResult BeginSendReminderEmail(string email, System.AsyncCallback callback, object asyncState);
-        
-        Shock.ServiceReference.NetworkResult EndSendReminderEmail(System.IAsyncResult result);
-        
-        [System.ServiceModel.OperationContractAttribute(AsyncPattern=true, Action="http://tempuri.org/IShockDataService/AddFeedback", ReplyAction="http://tempuri.org/IShockDataService/AddFeedbackResponse")]
-        System.IAsyncResult BeginAddFeedback(string feature, string name, string feedback, System.AsyncCallback callback, object asyncState);
-        
-        Shock.ServiceReference.NetworkResult EndAddFeedback(System.IAsyncResult result);
     }
 }
 
 namespace Shock.ServiceReference_localhost {
+    using Shock.ServiceReference;
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="ServiceReference_localhost.IShockDataService")]

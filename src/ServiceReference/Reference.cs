@@ -12,6 +12,9 @@ namespace Shock.ServiceReference {
         private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Collections.Generic.List<ServiceReference.HighscoreEntry> EntriesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
         private int[] HighscoresField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
@@ -24,6 +27,17 @@ namespace Shock.ServiceReference {
             }
             set {
                 this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Collections.Generic.List<ServiceReference.HighscoreEntry> Entries {
+            get {
+                return this.EntriesField;
+            }
+            set {
+                this.EntriesField = value;
+                this.RaisePropertyChanged("Entries");
             }
         }
         
@@ -71,10 +85,16 @@ namespace Shock.ServiceReference {
         private string AliasField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string DataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
         private string DescriptionField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private int ErrorCodeField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool HasSucceededField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private bool ResultField;
@@ -101,6 +121,17 @@ namespace Shock.ServiceReference {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Data {
+            get {
+                return this.DataField;
+            }
+            set {
+                this.DataField = value;
+                this.RaisePropertyChanged("Data");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string Description {
             get {
                 return this.DescriptionField;
@@ -119,6 +150,17 @@ namespace Shock.ServiceReference {
             set {
                 this.ErrorCodeField = value;
                 this.RaisePropertyChanged("ErrorCode");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool HasSucceeded {
+            get {
+                return this.HasSucceededField;
+            }
+            set {
+                this.HasSucceededField = value;
+                this.RaisePropertyChanged("HasSucceeded");
             }
         }
         
@@ -155,13 +197,31 @@ namespace Shock.ServiceReference {
         private int CurrentScoreField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Collections.Generic.List<ServiceReference.HighscoreEntry> DailyField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int DailyOffsetField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
         private bool IsNewHighscoreField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Collections.Generic.List<ServiceReference.HighscoreEntry> MonthlyField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int MonthlyOffsetField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private int[] ReportHighscoresField;
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private ServiceReference.NetworkResult NetworkResultField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.Collections.Generic.List<ServiceReference.HighscoreEntry> WeeklyField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int WeeklyOffsetField;
         
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
@@ -185,6 +245,28 @@ namespace Shock.ServiceReference {
         }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Collections.Generic.List<ServiceReference.HighscoreEntry> Daily {
+            get {
+                return this.DailyField;
+            }
+            set {
+                this.DailyField = value;
+                this.RaisePropertyChanged("Daily");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int DailyOffset {
+            get {
+                return this.DailyOffsetField;
+            }
+            set {
+                this.DailyOffsetField = value;
+                this.RaisePropertyChanged("DailyOffset");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public bool IsNewHighscore {
             get {
                 return this.IsNewHighscoreField;
@@ -192,6 +274,28 @@ namespace Shock.ServiceReference {
             set {
                 this.IsNewHighscoreField = value;
                 this.RaisePropertyChanged("IsNewHighscore");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Collections.Generic.List<ServiceReference.HighscoreEntry> Monthly {
+            get {
+                return this.MonthlyField;
+            }
+            set {
+                this.MonthlyField = value;
+                this.RaisePropertyChanged("Monthly");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int MonthlyOffset {
+            get {
+                return this.MonthlyOffsetField;
+            }
+            set {
+                this.MonthlyOffsetField = value;
+                this.RaisePropertyChanged("MonthlyOffset");
             }
         }
         
@@ -214,6 +318,126 @@ namespace Shock.ServiceReference {
             set {
                 this.NetworkResultField = value;
                 this.RaisePropertyChanged("NetworkResult");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Collections.Generic.List<ServiceReference.HighscoreEntry> Weekly {
+            get {
+                return this.WeeklyField;
+            }
+            set {
+                this.WeeklyField = value;
+                this.RaisePropertyChanged("Weekly");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int WeeklyOffset {
+            get {
+                return this.WeeklyOffsetField;
+            }
+            set {
+                this.WeeklyOffsetField = value;
+                this.RaisePropertyChanged("WeeklyOffset");
+            }
+        }
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="HighscoreEntry", Namespace="http://demo.games.example/Shock", IsReference=true)]
+    public partial class HighscoreEntry : object, System.Runtime.Serialization.IExtensibleDataObject, System.ComponentModel.INotifyPropertyChanged {
+        
+        [System.NonSerializedAttribute()]
+        private System.Runtime.Serialization.ExtensionDataObject extensionDataField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private bool IsCurrentPlayerField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private string NameField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int ReflexesField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int ScoreField;
+        
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private System.DateTime WhenField;
+        
+        [global::System.ComponentModel.BrowsableAttribute(false)]
+        public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
+            get {
+                return this.extensionDataField;
+            }
+            set {
+                this.extensionDataField = value;
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool IsCurrentPlayer {
+            get {
+                return this.IsCurrentPlayerField;
+            }
+            set {
+                this.IsCurrentPlayerField = value;
+                this.RaisePropertyChanged("IsCurrentPlayer");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name {
+            get {
+                return this.NameField;
+            }
+            set {
+                this.NameField = value;
+                this.RaisePropertyChanged("Name");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int Reflexes {
+            get {
+                return this.ReflexesField;
+            }
+            set {
+                this.ReflexesField = value;
+                this.RaisePropertyChanged("Reflexes");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int Score {
+            get {
+                return this.ScoreField;
+            }
+            set {
+                this.ScoreField = value;
+                this.RaisePropertyChanged("Score");
+            }
+        }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.DateTime When {
+            get {
+                return this.WhenField;
+            }
+            set {
+                this.WhenField = value;
+                this.RaisePropertyChanged("When");
             }
         }
         

@@ -1,5 +1,6 @@
 namespace Shock.ServiceReference_localhost {
     using System.ComponentModel;
+    using Shock.ServiceReference;
 
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -134,7 +134,8 @@ namespace System.Windows.Media.Animation
         /// <summary>
         /// The time from the parent's start to the timeline's end; null when it never ends.
         /// </summary>
-        internal TimeSpan? End => this.BeginTime + (this.Duration.HasTimeSpan ? this.Duration.TimeSpan : this.Duration.IsForever ? null : this.Natural);
+        internal TimeSpan? End => this.BeginTime
+            + (this.Duration.HasTimeSpan ? this.Duration.TimeSpan : this.Duration.IsForever ? null : this.Natural);
 
         /// <summary>
         /// The length of an Automatic duration.

@@ -3,7 +3,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls.Primitives;
-using System.Windows.Documents;
 using System.Windows.Markup;
 using System.Windows.Media;
 
@@ -304,16 +303,6 @@ namespace System.Windows.Controls
         public Brush Background { get; set; }
 
         /// <summary>
-        /// Gets or sets the border brush.
-        /// </summary>
-        public Brush BorderBrush { get; set; }
-
-        /// <summary>
-        /// Gets or sets the border's widths.
-        /// </summary>
-        public Thickness BorderThickness { get; set; }
-
-        /// <summary>
         /// Gets or sets the rounding of the corners.
         /// </summary>
         public CornerRadius CornerRadius { get; set; }
@@ -347,34 +336,9 @@ namespace System.Windows.Controls
         public Brush Background { get; set; }
 
         /// <summary>
-        /// Gets or sets the border brush.
-        /// </summary>
-        public Brush BorderBrush { get; set; }
-
-        /// <summary>
-        /// Gets or sets the border's widths.
-        /// </summary>
-        public Thickness BorderThickness { get; set; }
-
-        /// <summary>
-        /// Gets or sets the space inside the border.
-        /// </summary>
-        public Thickness Padding { get; set; }
-
-        /// <summary>
-        /// Gets or sets the font size in pixels.
-        /// </summary>
-        public double FontSize { get; set; } = 11;
-
-        /// <summary>
         /// Gets or sets the font weight.
         /// </summary>
         public FontWeight FontWeight { get; set; } = FontWeights.Normal;
-
-        /// <summary>
-        /// Gets or sets the font family.
-        /// </summary>
-        public FontFamily FontFamily { get; set; }
 
         /// <summary>
         /// Gives the control the focus.
@@ -577,32 +541,12 @@ namespace System.Windows.Controls
     /// <summary>
     /// An element that shows text.
     /// </summary>
-    [ContentProperty("Inlines")]
     public sealed class TextBlock : FrameworkElement
     {
-        private string text = string.Empty;
-
         /// <summary>
-        /// Gets or sets the text; with inlines, the text of their runs and line breaks.
+        /// Gets or sets the text.
         /// </summary>
-        public string Text
-        {
-            get
-            {
-                return this.Inlines.Count == 0 ? this.text
-                    : string.Concat(this.Inlines.Select(i => (i as Run)?.Text ?? Environment.NewLine));
-            }
-            set
-            {
-                this.Inlines.Clear();
-                this.text = value;
-            }
-        }
-
-        /// <summary>
-        /// Gets the runs and line breaks of the text.
-        /// </summary>
-        public InlineCollection Inlines { get; } = new InlineCollection();
+        public string Text { get; set; } = string.Empty;
 
         /// <summary>
         /// Gets or sets the text brush.
@@ -618,11 +562,6 @@ namespace System.Windows.Controls
         /// Gets or sets the font weight.
         /// </summary>
         public FontWeight FontWeight { get; set; } = FontWeights.Normal;
-
-        /// <summary>
-        /// Gets or sets the font family.
-        /// </summary>
-        public FontFamily FontFamily { get; set; }
 
         /// <summary>
         /// Gets or sets whether the text wraps.
@@ -664,7 +603,7 @@ namespace System.Windows.Controls
         private Uri source;
 
         /// <summary>
-        /// Gets or sets the media; setting it opens it, and plays it when AutoPlay is set.
+        /// Gets or sets the media; once set, it plays (on the dispatcher) when AutoPlay is set.
         /// </summary>
         public Uri Source
         {
@@ -672,9 +611,14 @@ namespace System.Windows.Controls
             set
             {
                 this.source = value;
-                this.Position = TimeSpan.Zero;
-                this.CurrentState = this.AutoPlay ? MediaElementState.Playing : MediaElementState.Stopped;
-                Dispatcher.BeginInvoke(() => MediaOpened?.Invoke(this, new RoutedEventArgs { OriginalSource = this }));
+                this.CurrentState = MediaElementState.Stopped;
+                Dispatcher.BeginInvoke(() =>
+                {
+                    if (this.AutoPlay)
+                    {
+                        Play();
+                    }
+                });
             }
         }
 
@@ -689,11 +633,6 @@ namespace System.Windows.Controls
         public bool AutoPlay { get; set; } = true;
 
         /// <summary>
-        /// Gets or sets the playing position.
-        /// </summary>
-        public TimeSpan Position { get; set; }
-
-        /// <summary>
         /// Gets or sets how video fills the element.
         /// </summary>
         public Stretch Stretch { get; set; } = Stretch.Uniform;
@@ -704,17 +643,12 @@ namespace System.Windows.Controls
         public MediaElementState CurrentState { get; private set; }
 
         /// <summary>
-        /// Raised when the media has opened.
-        /// </summary>
-        public event RoutedEventHandler MediaOpened;
-
-        /// <summary>
         /// Raised when the media has played to its end.
         /// </summary>
         public event RoutedEventHandler MediaEnded;
 
         /// <summary>
-        /// Plays the media from its position.
+        /// Plays the media.
         /// </summary>
         public void Play()
         {
@@ -730,12 +664,11 @@ namespace System.Windows.Controls
         }
 
         /// <summary>
-        /// Stops the media and rewinds it.
+        /// Stops the media.
         /// </summary>
         public void Stop()
         {
             this.CurrentState = MediaElementState.Stopped;
-            this.Position = TimeSpan.Zero;
         }
     }
 
@@ -813,25 +746,8 @@ namespace System.Windows.Controls
     /// <summary>
     /// The place in a control's template where its content is shown.
     /// </summary>
-    [ContentProperty("Content")]
     public class ContentPresenter : FrameworkElement
     {
-        private object content;
-
-        /// <summary>
-        /// Gets or sets the content shown.
-        /// </summary>
-        public object Content
-        {
-            get { return this.content; }
-            set
-            {
-                Adopt(this.content, value);
-                this.content = value;
-            }
-        }
-
-        internal override IEnumerable<UIElement> VisualChildren => new[] { this.content }.OfType<UIElement>();
     }
 
     /// <summary>

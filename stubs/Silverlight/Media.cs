@@ -105,22 +105,16 @@ namespace System.Windows.Media
     }
 
     /// <summary>
-    /// Paints with a gradient.
+    /// Paints with a gradient along a line.
     /// </summary>
     [ContentProperty("GradientStops")]
-    public abstract class GradientBrush : Brush
+    public sealed class LinearGradientBrush : Brush
     {
         /// <summary>
         /// Gets the gradient's colours.
         /// </summary>
         public GradientStopCollection GradientStops { get; } = new GradientStopCollection();
-    }
 
-    /// <summary>
-    /// Paints with a gradient along a line.
-    /// </summary>
-    public sealed class LinearGradientBrush : GradientBrush
-    {
         /// <summary>
         /// Gets or sets the line's start, relative to the area.
         /// </summary>
@@ -156,28 +150,10 @@ namespace System.Windows.Media
     }
 
     /// <summary>
-    /// Paints with a picture.
-    /// </summary>
-    public sealed class ImageBrush : Brush
-    {
-        /// <summary>
-        /// Gets or sets the picture.
-        /// </summary>
-        public ImageSource ImageSource { get; set; }
-
-        /// <summary>
-        /// Gets or sets how the picture fills the area.
-        /// </summary>
-        public Stretch Stretch { get; set; } = Stretch.Fill;
-    }
-
-    /// <summary>
     /// How content fills its area.
     /// </summary>
     public enum Stretch
     {
-        /// <summary>At its own size.</summary>
-        None,
         /// <summary>Filling the area, out of proportion.</summary>
         Fill,
         /// <summary>As large as fits, in proportion.</summary>
@@ -241,16 +217,6 @@ namespace System.Windows.Media
         /// Gets or sets the vertical scale.
         /// </summary>
         public double ScaleY { get; set; } = 1;
-
-        /// <summary>
-        /// Gets or sets the centre's x-coordinate.
-        /// </summary>
-        public double CenterX { get; set; }
-
-        /// <summary>
-        /// Gets or sets the centre's y-coordinate.
-        /// </summary>
-        public double CenterY { get; set; }
     }
 
     /// <summary>
@@ -267,87 +233,6 @@ namespace System.Windows.Media
         /// Gets or sets the vertical move.
         /// </summary>
         public double Y { get; set; }
-    }
-
-    /// <summary>
-    /// Rotates.
-    /// </summary>
-    public sealed class RotateTransform : Transform
-    {
-        /// <summary>
-        /// Gets or sets the angle in degrees, clockwise.
-        /// </summary>
-        public double Angle { get; set; }
-
-        /// <summary>
-        /// Gets or sets the centre's x-coordinate.
-        /// </summary>
-        public double CenterX { get; set; }
-
-        /// <summary>
-        /// Gets or sets the centre's y-coordinate.
-        /// </summary>
-        public double CenterY { get; set; }
-    }
-
-    /// <summary>
-    /// Scales, rotates and moves in one.
-    /// </summary>
-    public sealed class CompositeTransform : Transform
-    {
-        /// <summary>
-        /// Gets or sets the horizontal scale.
-        /// </summary>
-        public double ScaleX { get; set; } = 1;
-
-        /// <summary>
-        /// Gets or sets the vertical scale.
-        /// </summary>
-        public double ScaleY { get; set; } = 1;
-
-        /// <summary>
-        /// Gets or sets the angle in degrees, clockwise.
-        /// </summary>
-        public double Rotation { get; set; }
-
-        /// <summary>
-        /// Gets or sets the horizontal move.
-        /// </summary>
-        public double TranslateX { get; set; }
-
-        /// <summary>
-        /// Gets or sets the vertical move.
-        /// </summary>
-        public double TranslateY { get; set; }
-
-        /// <summary>
-        /// Gets or sets the centre's x-coordinate.
-        /// </summary>
-        public double CenterX { get; set; }
-
-        /// <summary>
-        /// Gets or sets the centre's y-coordinate.
-        /// </summary>
-        public double CenterY { get; set; }
-    }
-
-    /// <summary>
-    /// Applies transforms in turn.
-    /// </summary>
-    [ContentProperty("Children")]
-    public sealed class TransformGroup : Transform
-    {
-        /// <summary>
-        /// Gets the transforms.
-        /// </summary>
-        public TransformCollection Children { get; } = new TransformCollection();
-    }
-
-    /// <summary>
-    /// The transforms of a group.
-    /// </summary>
-    public sealed class TransformCollection : PresentationFrameworkCollection<Transform>
-    {
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ namespace System.Windows
             this.values[dp] = value;
             if (!Equals(old, value))
             {
-                dp.Metadata.PropertyChangedCallback?.Invoke(this, new DependencyPropertyChangedEventArgs(dp, old, value));
+                dp.Metadata.PropertyChangedCallback?.Invoke(this, new DependencyPropertyChangedEventArgs(value));
             }
         }
 
@@ -124,22 +124,10 @@ namespace System.Windows
     /// </summary>
     public sealed class DependencyPropertyChangedEventArgs : EventArgs
     {
-        internal DependencyPropertyChangedEventArgs(DependencyProperty property, object oldValue, object newValue)
+        internal DependencyPropertyChangedEventArgs(object newValue)
         {
-            this.Property = property;
-            this.OldValue = oldValue;
             this.NewValue = newValue;
         }
-
-        /// <summary>
-        /// Gets the property that changed.
-        /// </summary>
-        public DependencyProperty Property { get; }
-
-        /// <summary>
-        /// Gets the value before the change.
-        /// </summary>
-        public object OldValue { get; }
 
         /// <summary>
         /// Gets the value after the change.
@@ -678,12 +666,8 @@ namespace System.Windows
     {
         /// <summary>At the left.</summary>
         Left,
-        /// <summary>In the centre.</summary>
-        Center,
         /// <summary>At the right.</summary>
         Right,
-        /// <summary>At both sides.</summary>
-        Justify,
     }
 
     /// <summary>
@@ -776,14 +760,14 @@ namespace System.Windows
         }
 
         /// <summary>
-        /// Gets or sets the width.
+        /// Gets the width.
         /// </summary>
-        public double Width { get; set; }
+        public double Width { get; }
 
         /// <summary>
-        /// Gets or sets the height.
+        /// Gets the height.
         /// </summary>
-        public double Height { get; set; }
+        public double Height { get; }
     }
 
     /// <summary>

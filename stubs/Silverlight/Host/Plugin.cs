@@ -42,6 +42,10 @@ namespace SilverlightHost
         /// </summary>
         public static Plugin Start(Assembly assembly)
         {
+            // As the plug-in does, WCF reads the client's settings file that ships beside the application.
+            ((AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(AppDomain.CurrentDomain)).ConfigurationFile
+                = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(assembly.Location), "ServiceReferences.ClientConfig");
             Plugin plugin = new Plugin();
             try
             {
@@ -139,8 +143,11 @@ namespace SilverlightHost
             {
                 UIElement element = Resolve(path);
                 UIElement target = element;
-                for (UIElement e = element; e != null; e = TreeHelper.VisualTreeChildren(e).OfType<UIElement>().LastOrDefault(Hittable))
+                for (UIElement e = element; e != null;
+                    e = TreeHelper.VisualTreeChildren(e).OfType<UIElement>().LastOrDefault(Hittable))
+                {
                     target = e;
+                }
                 Point at = TreeHelper.AbsoluteOffset(element);
                 PressAt(target, at);
                 for (UIElement e = target; e != null; e = e == element ? null : e.VisualParent)
@@ -221,7 +228,8 @@ namespace SilverlightHost
             return Invoke(() =>
             {
                 StringBuilder screen = new StringBuilder();
-                screen.Append("full screen: ").Append(Application.Current.Host.Content.IsFullScreen ? "yes" : "no").Append('\n');
+                screen.Append("full screen: ").Append(Application.Current.Host.Content.IsFullScreen ? "yes" : "no")
+                    .Append('\n');
                 Show(Application.Current.RootVisual, "", "", screen);
                 return screen.ToString();
             });
@@ -267,7 +275,10 @@ namespace SilverlightHost
         {
             UIElement element = Application.Current.RootVisual;
             foreach (string name in path.Split('.'))
-                element = ((FrameworkElement)element).FindName(name) as UIElement ?? throw new ArgumentException("no element " + name);
+            {
+                element = ((FrameworkElement)element).FindName(name) as UIElement
+                    ?? throw new ArgumentException("no element " + name);
+            }
             return element;
         }
 
@@ -312,20 +323,22 @@ namespace SilverlightHost
 
         /// <summary>
         /// Appends the lines of a visible element and its descendants: scope is the path of the enclosing named user
-        /// controls, path that of the nearest named ancestor.
+        /// controls (null inside an unnamed one, whose names Find cannot reach), path that of the nearest named
+        /// ancestor.
         /// </summary>
         private static void Show(UIElement e, string scope, string path, StringBuilder screen)
         {
             if (e.Visibility == Visibility.Collapsed || e.Opacity == 0)
                 return;
             string name = (e as FrameworkElement)?.Name;
-            if (!string.IsNullOrEmpty(name) && e.VisualParent != null)
+            bool named = !string.IsNullOrEmpty(name) && e.VisualParent != null && scope != null;
+            if (named)
                 path = scope.Length == 0 ? name : scope + "." + name;
             string text = Text(e);
             if (!string.IsNullOrEmpty(text))
                 screen.Append(path).Append(": ").Append(text.Replace("\r", "").Replace("\n", " / ")).Append('\n');
             if (e is UserControl && e.VisualParent != null)
-                scope = path;
+                scope = named ? path : null;
             foreach (UIElement child in TreeHelper.VisualTreeChildren(e).OfType<UIElement>())
                 Show(child, scope, path, screen);
         }

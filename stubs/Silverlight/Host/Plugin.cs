@@ -45,7 +45,10 @@ namespace SilverlightHost
             // As the plug-in does, WCF reads the client's settings file that ships beside the application.
             ((AppDomainSetup)typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance)
                 .GetValue(AppDomain.CurrentDomain)).ConfigurationFile
-                = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(assembly.Location), "ServiceReferences.ClientConfig");
+                = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(new Uri(assembly.CodeBase).LocalPath), "ServiceReferences.ClientConfig");
+            object configuration = typeof(System.Configuration.ConfigurationManager)
+                .GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            configuration.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(configuration, null);
             Plugin plugin = new Plugin();
             try
             {

@@ -70,7 +70,8 @@ namespace Host
             switch (words[0] + "/" + words.Length)
             {
                 case "click/2":
-                    plugin.Click(words[1]);
+                case "click/3":
+                    plugin.Click(string.Join(" ", words, 1, words.Length - 1));
                     break;
                 case "press/3":
                 case "move/3":

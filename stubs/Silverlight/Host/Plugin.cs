@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using System.Windows.Media;
 using System.Windows.Threading;
 
 namespace SilverlightHost
@@ -129,7 +130,8 @@ namespace SilverlightHost
         }
 
         /// <summary>
-        /// Returns the element at an x:Name path from the root visual, such as "ctlLogin.btnLogin".
+        /// Returns the element at an x:Name path from the root visual, such as "ctlLogin.btnLogin"; a part that names
+        /// no element picks the first visible descendant showing that text, as a user picks an unnamed link.
         /// </summary>
         public UIElement Find(string path)
         {
@@ -239,7 +241,7 @@ namespace SilverlightHost
         }
 
         /// <summary>
-        /// Returns an element's text, visibility, opacity, position and size.
+        /// Returns an element's text, visibility, opacity, position, size and text colour.
         /// </summary>
         public string Show(string path)
         {
@@ -249,7 +251,10 @@ namespace SilverlightHost
                 FrameworkElement fe = element as FrameworkElement;
                 Point at = TreeHelper.AbsoluteOffset(element);
                 return "text: " + Text(element) + "\nVisibility: " + element.Visibility + "\nOpacity: " + element.Opacity
-                    + "\nposition: " + at.X + "," + at.Y + "\nsize: " + fe?.Width + "x" + fe?.Height + "\n";
+                    + "\nposition: " + at.X + "," + at.Y + "\nsize: " + fe?.Width + "x" + fe?.Height + "\n"
+                    + ((element as TextBlock)?.Foreground is SolidColorBrush brush
+                        ? string.Format("foreground: #{0:X2}{1:X2}{2:X2}{3:X2}\n", brush.Color.A, brush.Color.R, brush.Color.G, brush.Color.B)
+                        : "");
             });
         }
 
@@ -279,10 +284,20 @@ namespace SilverlightHost
             UIElement element = Application.Current.RootVisual;
             foreach (string name in path.Split('.'))
             {
-                element = ((FrameworkElement)element).FindName(name) as UIElement
+                element = ((FrameworkElement)element).FindName(name) as UIElement ?? Showing(element, name)
                     ?? throw new ArgumentException("no element " + name);
             }
             return element;
+        }
+
+        private static UIElement Showing(UIElement e, string text)
+        {
+            if (e.Visibility == Visibility.Collapsed || e.Opacity == 0)
+                return null;
+            if (Text(e) == text)
+                return e;
+            return TreeHelper.VisualTreeChildren(e).OfType<UIElement>().Select(c => Showing(c, text))
+                .FirstOrDefault(c => c != null);
         }
 
         private static bool Hittable(UIElement e)

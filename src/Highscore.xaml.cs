@@ -300,6 +300,7 @@ namespace Shock
                     // table.
                     btnStartNewGame.Visibility = System.Windows.Visibility.Visible;
                     break;
+                case ScorePaneState.Preloading:
                 case ScorePaneState.LoadingForSlide:
                     panelHighscore.Visibility = System.Windows.Visibility.Visible;
                     panelLoading.Visibility = System.Windows.Visibility.Collapsed;

@@ -13,7 +13,7 @@ namespace Shock.Tests
     /// </summary>
     public abstract class GameTest : IDisposable
     {
-        private static ServiceHost server;
+        protected static ServiceHost server;
 
         protected readonly Plugin Plugin;
 

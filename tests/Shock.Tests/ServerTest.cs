@@ -1,0 +1,49 @@
+using System;
+using ShockServer;
+
+namespace Shock.Tests
+{
+    /// <summary>
+    /// A game test that puts accounts and scores on the server stand-in and leaves a fresh one and no logged-in
+    /// player behind.
+    /// </summary>
+    public abstract class ServerTest : GameTest
+    {
+        protected static ShockDataService Service
+        {
+            get { return (ShockDataService)server.SingletonInstance; }
+        }
+
+        protected static void Register(string email, string password, string alias)
+        {
+            Service.UserSignUp(Globals.HonestGameplayPlease(email), Globals.HonestGameplayPlease(password),
+                Globals.HonestGameplayPlease(alias));
+        }
+
+        protected static void AddScore(string name, int score, int reflexes)
+        {
+            Service.AddGetReportHighscoreTable(Globals.HonestGameplayPlease(score + "|" + reflexes + "|" + name),
+                score * 2 + 12532);
+        }
+
+        /// <summary>
+        /// Opens the login form from the top line and sends it.
+        /// </summary>
+        protected void LogIn(string email, string password)
+        {
+            this.Plugin.Click("linkLogin");
+            WaitForScreen("ctlLogin.btnLogin.tbContent: Login");
+            this.Plugin.Type("ctlLogin.textEmail", email);
+            this.Plugin.Type("ctlLogin.textPassword", password);
+            this.Plugin.Click("ctlLogin.btnLogin");
+        }
+
+        public override void Dispose()
+        {
+            base.Dispose();
+            Globals.CurrentUser = new Globals.LoginInfo();
+            server.Close();
+            server = Server.Start(new Uri(Server.DefaultAddress));
+        }
+    }
+}

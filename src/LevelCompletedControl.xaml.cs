@@ -98,7 +98,8 @@ namespace Shock
 
     private void animBonuses_Completed(object sender, EventArgs e)
     {
-      // Avoids dividing by zero; with no bonuses available _percent keeps its current value.
+      // Avoids dividing by zero; with no bonuses available the level counts as 100%.
+      _percent = 100;
       if (_stats.AvailableBonuses > 0)
       {
         // Integer division rounds down: 2 of 3 gives 66.

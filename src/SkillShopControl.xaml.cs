@@ -39,6 +39,7 @@ namespace Shock
             this.tabGoddess.FontWeight = FontWeights.Normal;
             this.tabShockLord.FontWeight = FontWeights.Normal;
             this.tabVillager.FontWeight = FontWeights.Normal;
+            this.tabOldMan.FontWeight = FontWeights.Normal;
             this.tabSpecial.FontWeight = FontWeights.Normal;
 
             switch (Globals.Game.ChosenPath)

@@ -25,8 +25,8 @@ namespace Shock.Tests
             Assert.Equal(GamePath.Villager, this.Plugin.Invoke(() => Globals.Game.ChosenPath));
             Assert.Contains("/villager", this.Plugin.Invoke(() => Globals.ImageBackground.Source));
             Assert.True(this.Plugin.Invoke(() => Globals.ChoosePathControl.btnPlay.IsEnabled));
-            this.Plugin.Click("ctlChoosePath.skillVillager2.panelHelp");
-            WaitForScreen("ctlChoosePath.ctlExplanation.textInfo: Skills cost twice as many coins.");
+            this.Plugin.Click("ctlChoosePath.skillVillager1.panelHelp");
+            WaitForScreen("ctlChoosePath.ctlExplanation.textTitle: Building, Pigmaster, Luck");
 
             this.Plugin.Click("ctlChoosePath.btnPlay");
             WaitForScreen("ctlAnnounce.textSubtitle: Villager path");

@@ -139,8 +139,8 @@ namespace SilverlightHost
         }
 
         /// <summary>
-        /// Presses and releases the left button on the element's topmost visible descendant, then clicks the nearest
-        /// button from there up to the element.
+        /// Presses and releases the left button on the element's topmost visible descendant, going no deeper than a
+        /// button, then clicks the nearest button from there up to the element.
         /// </summary>
         public void Click(string path)
         {
@@ -149,7 +149,7 @@ namespace SilverlightHost
                 UIElement element = Resolve(path);
                 UIElement target = element;
                 for (UIElement e = element; e != null;
-                    e = TreeHelper.VisualTreeChildren(e).OfType<UIElement>().LastOrDefault(Hittable))
+                    e = e is ButtonBase ? null : TreeHelper.VisualTreeChildren(e).OfType<UIElement>().LastOrDefault(Hittable))
                 {
                     target = e;
                 }

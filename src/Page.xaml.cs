@@ -512,6 +512,8 @@ namespace Shock
                                         this.game.BallDropped(9);
                                     }
                                     this.game.RemoveLife();
+                                    fullLoopExit = true;
+                                    break;
                                 }
                                 else
                                 {

@@ -164,7 +164,7 @@ namespace Shock.Tests
 
             this.Plugin.Click("ctlChoosePath.pathShockLord");
             this.Plugin.Click("ctlChoosePath.btnPlay");
-            Assert.True(this.Plugin.WaitUntil(() => !Globals.ChoosePathControl.IsChoosing, 5000));
+            WaitFor(() => Globals.ChoosePathControl.Visibility == Visibility.Collapsed);
             this.Plugin.LeaveFullScreen();
             this.Plugin.Click("btnSecretCode");
             this.Plugin.Type("textSecretCode", "choose");

@@ -237,7 +237,7 @@ namespace Shock
         private const double _ballPaddingForViewDiv2 = _ballPaddingForView / 2;
 
         /// <summary>
-        /// Used both as a percent chance in snow hits and as a start angle in UpdateVelocityLeft.
+        /// Used both as a percent chance in snow hits and as a start angle in UpdateVelocityRight.
         /// </summary>
         private const int RANGE_DEC = 30;
 
@@ -682,10 +682,10 @@ namespace Shock
             StopMoving();
             Point posScreen = Globals.ToScreen(Defaults.BallPos);
             posScreen.X += Globals.LeftWallXScreen;
+            Radius = 10;
             PosScreen = posScreen;
             Direction = Defaults.BallDirection;
             State = BallState.Normal;
-            Radius = 10;
             Speed = 0.4;
             IsInGlobeMode = false;
             _speedOnHit = -1;
@@ -1042,7 +1042,7 @@ namespace Shock
                 if (randomDirection)
                 {
                     // Set speed after speed change execution.
-                    SetRandomDirectionRange(RANGE_DEC, 150);
+                    SetRandomDirectionRange(210, 330);
                     // Explosion causes maximum ball speed.
                     _speedOnHit = Speed;
                     Speed = Defaults.BallMaxSpeed;
@@ -1078,7 +1078,7 @@ namespace Shock
                 if (randomDirection)
                 {
                     // Set speed after speed change execution.
-                    SetRandomDirectionRange(210, 330);
+                    SetRandomDirectionRange(RANGE_DEC, 150);
                     // Explosion causes maximum ball speed.
                     _speedOnHit = Speed;
                     Speed = Defaults.BallMaxSpeed;

@@ -1572,9 +1572,9 @@ namespace Shock
             {
                 double newScore = value;
 
-                if (newScore > _score)
+                if (newScore > Score)
                 {
-                    double deltaScore = (newScore - _score) * ScoreMultiplier;
+                    double deltaScore = (newScore - Score) * ScoreMultiplier;
                     if (HasLearned(Shock.RPG.Skills.ShockLordFury))
                     {
                         deltaScore *= 1.05;

@@ -1,11 +1,13 @@
-using System;
+using System.Collections;
+using System.Reflection;
 using ShockServer;
 
 namespace Shock.Tests
 {
     /// <summary>
-    /// A game test that puts accounts and scores on the server stand-in and leaves a fresh one and no logged-in
-    /// player behind.
+    /// A game test that puts accounts and scores on the server stand-in and leaves its data empty and no logged-in
+    /// player behind. The server keeps running: a new one on the same port was not always reached over the connections
+    /// kept open to the old one.
     /// </summary>
     public abstract class ServerTest : GameTest
     {
@@ -42,8 +44,11 @@ namespace Shock.Tests
         {
             base.Dispose();
             Globals.CurrentUser = new Globals.LoginInfo();
-            server.Close();
-            server = Server.Start(new Uri(Server.DefaultAddress));
+            foreach (FieldInfo field in typeof(ShockDataService).GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+            {
+                (field.GetValue(Service) as IDictionary)?.Clear();
+                (field.GetValue(Service) as IList)?.Clear();
+            }
         }
     }
 }

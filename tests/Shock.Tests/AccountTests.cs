@@ -22,7 +22,7 @@ namespace Shock.Tests
         {
             OpenSignUp("ann@example.com", "secret", "secret", "Ann", true);
             this.Plugin.Click("ctlSignUp.btnSignUp");
-            WaitForScreen("ctlSignUp.textStatus: Done! You will see secret level codes as you play.", 10000);
+            WaitForScreen("ctlSignUp.textStatus: Done! You will see secret level codes as you play.", 30000);
             Assert.Contains("ctlSignUp.btnCancel.tbContent: Close", this.Screen);
             this.Plugin.Click("ctlSignUp.btnCancel");
             WaitForScreen("textWelcome: Welcome Ann");
@@ -43,7 +43,7 @@ namespace Shock.Tests
             Register("taken@example.com", "pw", "Taken");
             OpenSignUp(email, password, confirm, alias, agree);
             this.Plugin.Click("ctlSignUp.btnSignUp");
-            WaitForScreen("ctlSignUp.textStatus: " + message, 10000);
+            WaitForScreen("ctlSignUp.textStatus: " + message, 30000);
             Assert.Contains("ctlSignUp.btnSignUp.tbContent: Sign Up", this.Screen);
             Assert.Contains("linkLogin: Login", this.Screen);
         }
@@ -53,7 +53,7 @@ namespace Shock.Tests
         {
             Register("bea@example.com", "pw", "Bea");
             LogIn("bea@example.com", "pw");
-            WaitForScreen("textWelcome: Welcome Bea", 10000);
+            WaitForScreen("textWelcome: Welcome Bea", 30000);
             Assert.Contains("linkLogin: Logout", this.Screen);
             Assert.DoesNotContain("ctlLogin.", this.Screen);
             this.Plugin.Click("linkLogin");
@@ -69,7 +69,7 @@ namespace Shock.Tests
         {
             Register("bea@example.com", "pw", "Bea");
             LogIn(email, password);
-            WaitForScreen("ctlLogin.textStatus: " + message, 10000);
+            WaitForScreen("ctlLogin.textStatus: " + message, 30000);
             Assert.Contains("ctlLogin.btnCancel.tbContent: Cancel", this.Screen);
             this.Plugin.Click("ctlLogin.btnCancel");
             Assert.DoesNotContain("ctlLogin.", this.Screen);
@@ -91,7 +91,7 @@ namespace Shock.Tests
         {
             Register("cy@example.com", "pw", "Cy");
             LogIn("cy@example.com", "pw");
-            WaitForScreen("textWelcome: Welcome Cy", 10000);
+            WaitForScreen("textWelcome: Welcome Cy", 30000);
             this.Plugin.Dispose();
             using (Plugin again = Plugin.Start(typeof(Page).Assembly))
             {
@@ -113,7 +113,7 @@ namespace Shock.Tests
             WaitForScreen("ctlLogin.btnLogin.tbContent: Login");
             this.Plugin.Type("ctlLogin.textEmail", "dee@example.com");
             this.Plugin.Click("ctlLogin.Forgot password?");
-            WaitForScreen("ctlLogin.textStatus: Reminder e-mail has been sent. Please check your mailbox.", 10000);
+            WaitForScreen("ctlLogin.textStatus: Reminder e-mail has been sent. Please check your mailbox.", 30000);
         }
 
         [Fact]
@@ -126,7 +126,7 @@ namespace Shock.Tests
             this.Plugin.Click("ctlFeedback.btnSubmitFeedback");
             WaitForScreen("ctlFeedback.ctlExplanation.textTitle: Thank You!");
             Assert.DoesNotContain("Great game", this.Screen);
-            Assert.True(this.Plugin.WaitUntil(() => sent, 10000));
+            Assert.True(this.Plugin.WaitUntil(() => sent, 30000));
         }
 
         [Fact]

@@ -28,11 +28,11 @@ namespace Shock.Tests
         public void HighscoreTakesANameAndShowsTheTablesWithThePlayersRowMarked()
         {
             PlayUntilGameOver();
-            WaitForScreen("ctlHighscore.panelHighscoreInterface: Enter your name", 10000);
+            WaitForScreen("ctlHighscore.panelHighscoreInterface: Enter your name", 30000);
             Assert.StartsWith("full screen: no", this.Screen);
             this.Plugin.Type("ctlHighscore.boxName", "Nina");
             this.Plugin.Click("ctlHighscore.btnEnterNewHighscore");
-            WaitForScreen(Report + "panelScoreTable: Nina", 10000);
+            WaitForScreen(Report + "panelScoreTable: Nina", 30000);
             Assert.StartsWith("full screen: yes", this.Screen);
             Assert.Contains(Marked, this.Plugin.Show(Report + "panelScoreTable.Nina"));
             this.Plugin.Click(Report + "btnMonthly");
@@ -49,9 +49,9 @@ namespace Shock.Tests
         {
             Register("lou@example.com", "pw", "Lou");
             LogIn("lou@example.com", "pw");
-            WaitForScreen("textWelcome: Welcome Lou", 10000);
+            WaitForScreen("textWelcome: Welcome Lou", 30000);
             PlayUntilGameOver();
-            WaitForScreen(Report + "panelScoreTable: Lou", 10000);
+            WaitForScreen(Report + "panelScoreTable: Lou", 30000);
             Assert.DoesNotContain("Enter your name", this.Screen);
             Assert.Contains(Marked, this.Plugin.Show(Report + "panelScoreTable.Lou"));
         }
@@ -62,7 +62,7 @@ namespace Shock.Tests
             for (int i = 0; i < 10; i++)
                 AddScore("Top" + i, 50000 - i, 50);
             PlayUntilGameOver();
-            WaitForScreen(Report + "panelScoreTable: Top9", 10000);
+            WaitForScreen(Report + "panelScoreTable: Top9", 30000);
             Assert.Contains(Report + "panelScoreTable: Top0", this.Screen);
             Assert.DoesNotContain("Enter your name", this.Screen);
             Assert.DoesNotContain(Marked, this.Plugin.Show(Report + "panelScoreTable.Top9"));
@@ -76,7 +76,7 @@ namespace Shock.Tests
         {
             AddScore("Bob", 15000, 50);
             this.Plugin.Click("btnTopScore");
-            WaitForScreen("ctlHighscoreReport.panelScoreTable: Bob", 10000);
+            WaitForScreen("ctlHighscoreReport.panelScoreTable: Bob", 30000);
             this.Plugin.Click("ctlHighscoreReport.btnWeekly");
             Assert.Contains("ctlHighscoreReport.btnDaily: [ ] Daily", this.Screen);
             Assert.Contains("ctlHighscoreReport.panelScoreTable: Bob", this.Screen);
@@ -94,7 +94,7 @@ namespace Shock.Tests
             using (Plugin again = Plugin.Start(typeof(Page).Assembly))
             {
                 Assert.True(again.WaitUntil(
-                    () => ((TextBlock)again.Find("ctlHighscoreSlide.txtScoreName0")).Text == "1. Sue", 10000));
+                    () => ((TextBlock)again.Find("ctlHighscoreSlide.txtScoreName0")).Text == "1. Sue", 30000));
                 again.Click("btnPlay");
                 again.Click("ctlChoosePath.pathDruid");
                 again.Click("ctlChoosePath.btnPlay");

@@ -32,7 +32,7 @@ namespace Shock.Tests
             WaitForScreen("ctlAnnounce.textSubtitle: Villager path");
             Assert.Contains("ctlAnnounce.textTitle: Harvest Morning", this.Screen);
             Assert.DoesNotContain("Choose your path", this.Screen);
-            Assert.True(this.Plugin.WaitUntil(() => Globals.HighscoreSlideControl.Visibility == Visibility.Visible, 5000));
+            Assert.True(this.Plugin.WaitUntil(() => Globals.HighscoreSlideControl.Visibility == Visibility.Visible, 30000));
             Assert.True(this.Plugin.WaitUntil(() => Globals.MediaPathChoice.CurrentState == MediaElementState.Stopped, 5000));
         }
 

@@ -50,6 +50,9 @@ namespace SilverlightHost
             object configuration = typeof(System.Configuration.ConfigurationManager)
                 .GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             configuration.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(configuration, null);
+            // A browser frees a page's connections when the page goes; here one process hosts page after page, so what
+            // an earlier page left open must not hold back the next one's calls.
+            System.Net.ServicePointManager.MaxServicePointIdleTime = 100;
             Plugin plugin = new Plugin();
             try
             {

@@ -661,7 +661,7 @@ namespace Shock.ServiceReference {
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    public class ShockDataServiceClient : System.ServiceModel.ClientBase<ServiceReference.IShockDataService>, ServiceReference.IShockDataService {
+    public class ShockDataServiceClient : SilverlightHost.ClientBase<ServiceReference.IShockDataService>, ServiceReference.IShockDataService {
         
         private System.ServiceModel.ClientBase<ServiceReference.IShockDataService>.BeginOperationDelegate onBeginCheckForHighscoreDelegate;
         

@@ -21,6 +21,7 @@ namespace System.Windows.Threading
         private Thread thread;
         private bool quit;
         private TimeSpan nextFrame;
+        private int run;
 
         internal readonly List<DispatcherTimer> Timers = new List<DispatcherTimer>();
 
@@ -65,7 +66,7 @@ namespace System.Windows.Threading
         internal void Run()
         {
             this.thread = Thread.CurrentThread;
-            SynchronizationContext.SetSynchronizationContext(new Context());
+            SynchronizationContext.SetSynchronizationContext(new Context(this.run));
             while (!this.quit)
             {
                 RunOnce();
@@ -133,6 +134,7 @@ namespace System.Windows.Threading
             CompositionTarget.Clear();
             this.thread = null;
             this.quit = false;
+            this.run++;
         }
 
         private static void Call(Action a)
@@ -148,13 +150,25 @@ namespace System.Windows.Threading
         }
 
         /// <summary>
-        /// Posts asynchronous completions (the service client's) to the UI thread, as the plug-in does.
+        /// Posts asynchronous completions (the service client's) to the UI thread, as the plug-in does; those that
+        /// arrive after their loop ended are dropped, as a closed page's are, and don't reach the next application.
         /// </summary>
         private sealed class Context : SynchronizationContext
         {
+            private readonly int run;
+
+            public Context(int run)
+            {
+                this.run = run;
+            }
+
             public override void Post(SendOrPostCallback d, object state)
             {
-                Main.BeginInvoke(() => d(state));
+                Main.BeginInvoke(() =>
+                {
+                    if (Main.run == this.run)
+                        d(state);
+                });
             }
 
             public override SynchronizationContext CreateCopy()

@@ -11,24 +11,39 @@ namespace SilverlightHost
     /// </summary>
     public abstract class ClientBase<TChannel> : System.ServiceModel.ClientBase<TChannel> where TChannel : class
     {
+        /// <summary>
+        /// Creates a client for the configuration's one endpoint.
+        /// </summary>
         protected ClientBase()
         {
         }
 
+        /// <summary>
+        /// Creates a client for the named endpoint of the configuration.
+        /// </summary>
         protected ClientBase(string endpointConfigurationName) : base(endpointConfigurationName)
         {
         }
 
+        /// <summary>
+        /// Creates a client for the named endpoint of the configuration at another address.
+        /// </summary>
         protected ClientBase(string endpointConfigurationName, string remoteAddress)
             : base(endpointConfigurationName, remoteAddress)
         {
         }
 
+        /// <summary>
+        /// Creates a client for the named endpoint of the configuration at another address.
+        /// </summary>
         protected ClientBase(string endpointConfigurationName, EndpointAddress remoteAddress)
             : base(endpointConfigurationName, remoteAddress)
         {
         }
 
+        /// <summary>
+        /// Creates a client with the given binding and address.
+        /// </summary>
         protected ClientBase(Binding binding, EndpointAddress remoteAddress) : base(binding, remoteAddress)
         {
         }

@@ -1,5 +1,6 @@
 // Stand-in for Silverlight's System.Windows.Media.Animation (storyboards, animations and key frames, timed by the
-// dispatcher's loop; they draw nothing and leave only their final values), with Duration, KeyTime and PropertyPath.
+// dispatcher's loop; they draw nothing and leave only their final values, save that a key-frame double also takes each
+// key frame's value as it is reached), with Duration, KeyTime and PropertyPath.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -149,6 +150,13 @@ namespace System.Windows.Media.Animation
         {
         }
 
+        /// <summary>
+        /// Sets the target as the timeline stands at the given time from its start, while it runs.
+        /// </summary>
+        internal virtual void Seek(object target, string path, TimeSpan? time)
+        {
+        }
+
         internal void RaiseCompleted()
         {
             Completed?.Invoke(this, EventArgs.Empty);
@@ -271,19 +279,21 @@ namespace System.Windows.Media.Animation
             TimeSpan t = Dispatcher.Now - this.start;
             foreach (Timeline child in this.pending.ToArray())
             {
+                string name = child.TargetName ?? this.TargetName;
+                FrameworkElement owner = child.NameScopeOwner ?? this.NameScopeOwner;
+                object target = name != null && owner != null ? owner.FindName(name) : child.Target ?? this.Target;
+                PropertyPath path = child.TargetProperty ?? this.TargetProperty;
                 if (child.End + this.BeginTime <= t)
                 {
                     this.pending.Remove(child);
-                    string name = child.TargetName ?? this.TargetName;
-                    FrameworkElement owner = child.NameScopeOwner ?? this.NameScopeOwner;
-                    object target = name != null && owner != null ? owner.FindName(name) : child.Target ?? this.Target;
-                    PropertyPath path = child.TargetProperty ?? this.TargetProperty;
                     if (target != null && path != null)
                         child.Finish(target, path.Path);
                     child.RaiseCompleted();
                     if (run != this.run)
                         return;
                 }
+                else if (target != null && path != null)
+                    child.Seek(target, path.Path, t - this.BeginTime - child.BeginTime);
             }
             if (this.End <= t)
             {
@@ -360,8 +370,18 @@ namespace System.Windows.Media.Animation
 
         internal override void Finish(object target, string path)
         {
-            if (this.KeyFrames.Count > 0)
-                Storyboard.Access(target, path, this.KeyFrames.OrderBy(k => k.KeyTime.TimeSpan).Last().Value);
+            Seek(target, path, TimeSpan.MaxValue);
+        }
+
+        /// <summary>
+        /// Sets the target to the value of the latest key frame reached; the stand-in doesn't ease between frames.
+        /// </summary>
+        internal override void Seek(object target, string path, TimeSpan? time)
+        {
+            DoubleKeyFrame reached = this.KeyFrames.Where(k => k.KeyTime.TimeSpan <= time)
+                .OrderBy(k => k.KeyTime.TimeSpan).LastOrDefault();
+            if (reached != null)
+                Storyboard.Access(target, path, reached.Value);
         }
     }
 

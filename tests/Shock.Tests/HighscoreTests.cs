@@ -101,6 +101,11 @@ namespace Shock.Tests
                 Assert.True(again.WaitUntil(() => again.Show().Contains("ctlHighscoreSlide.txtScoreName0: 1. Sue"), 5000),
                     again.Show());
                 Assert.DoesNotContain("Loading...", again.Show());
+                Assert.True(again.WaitUntil(() => !again.Show().Contains("ctlHighscoreSlide."), 5000));
+                again.LeaveFullScreen();
+                again.Click("btnPlay");
+                Assert.True(again.WaitUntil(() => again.Show().Contains("ctlHighscoreSlide.txtScoreName0: 1. Sue"), 5000),
+                    again.Show());
             }
         }
     }

@@ -19,6 +19,7 @@ namespace Shock
     private LevelStats _stats;
     private int _percent = 100;
     private SolidColorBrush grayBrush = new SolidColorBrush(Colors.Gray);
+    private SolidColorBrush goldBrush = new SolidColorBrush(Colors.Gold);
 
     #endregion
 
@@ -44,6 +45,7 @@ namespace Shock
       textTime.Text = string.Empty;
       textBonuses.Text = string.Empty;
       textPerfect.Text = string.Empty;
+      textPerfect.Foreground = goldBrush;
       textCoins.Text = string.Empty;
       textBricks.Text = string.Empty;
       textLevelScore.Text = string.Empty;

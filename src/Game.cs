@@ -1061,18 +1061,16 @@ namespace Shock
 
             case BonusContents.NormalBalls:
 
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {    
-                    Ball ball = (Ball) ballUncast;
                     ball.State = BallState.Normal;
                 }
                 break;
 
             case BonusContents.PlasmaBalls:
 
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {
-                    Ball ball = (Ball) ballUncast;
                     ball.State = BallState.Plasma;
                 }
                 Sounds.PlasmaBall();
@@ -1080,44 +1078,39 @@ namespace Shock
 
             case BonusContents.EnlargeBalls:
 
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {
-                    Ball ball = (Ball) ballUncast;
                     ball.Radius += Defaults.BallRadiusIncrement;
                 }
                 break;
 
             case BonusContents.ReduceBalls:
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {
-                    Ball ball = (Ball) ballUncast;
                     ball.Radius -= Defaults.BallRadiusIncrement;
                 }
                 break;
 
             case BonusContents.SpeedUp:
 
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {
-                    Ball ball = (Ball) ballUncast;
                     ball.Speed += Defaults.BallSpeedIncrement;
                 }
                 break;
 
             case BonusContents.SlowDown:
 
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {
-                    Ball ball = (Ball) ballUncast;
                     ball.Speed -=  Defaults.BallSpeedIncrement;
                 }
                 break;
 
             case BonusContents.GlobeLightning:
 
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {
-                    Ball ball = (Ball) ballUncast;
                     ball.IsInGlobeMode = true;
                 }
                 break;
@@ -1139,9 +1132,8 @@ namespace Shock
 
             case BonusContents.FireBalls:
 
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {
-                    Ball ball = (Ball) ballUncast;
                     ball.State = BallState.Fire;
                 }
                 break;
@@ -1159,9 +1151,8 @@ namespace Shock
 
             case BonusContents.Waterworld:
 
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {
-                    Ball ball = (Ball)ballUncast;
                     // Each ball slows by 1 to 3 speed increments.
                     ball.Speed -= 
                         Defaults.BallSpeedIncrement * 
@@ -1175,9 +1166,8 @@ namespace Shock
 
             case BonusContents.Snowball:
 
-                foreach (Ball ballUncast in Balls)
+                foreach (Ball ball in Balls)
                 {
-                    Ball ball = (Ball)ballUncast;
                     ball.State = BallState.Snow;
                 }
                 break;

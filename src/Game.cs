@@ -38,7 +38,7 @@ namespace Shock
             Level = Globals.GetLevel(_currentLevel);
             ClearScore();
             State = GameState.NotStarted;
-            Life = 2;
+            Life = Defaults.InitialPaddleCount;
 
             //
             // Create the initial ball
@@ -47,7 +47,7 @@ namespace Shock
             Ball firstBall = new Ball(
                 Globals.ToScreen(Defaults.BallPos),
                 Defaults.BallDirection,
-                0.4,
+                Defaults.BallSpeed,
                 BallState.Normal);
             Balls.Add(firstBall);
 
@@ -113,7 +113,7 @@ namespace Shock
         public void RestartAfterGameOver()
         {
             // Life is set before StartNewLevel because the start info shows it.
-            Life = 2;
+            Life = Defaults.InitialPaddleCount;
             State = GameState.NotStarted;
             _currentLevel = 0;
             // ClearScore also clears learned skills, which refreshes the random bonus table.
@@ -277,8 +277,8 @@ namespace Shock
                     Image brickImage = new Image();
                     Globals.PanelBricks.Children.Add(brickImage);
 
-                    brickImage.Width = 101 * Globals.Zoom;
-                    brickImage.Height = 27 * Globals.Zoom;
+                    brickImage.Width = Defaults.BrickWidth * Globals.Zoom;
+                    brickImage.Height = Defaults.BrickHeight * Globals.Zoom;
                     brickImage.Stretch = Stretch.Fill;
 
                     _brickControls.Add(brickImage);
@@ -760,7 +760,7 @@ namespace Shock
                     // returns 0..99) of falling as a gift box with the real bonus inside. Bombs
                     // are never wrapped.
                     if (HasLearned(Shock.RPG.Skills.OldManGiftBox) && brick.Contents != BonusContents.Bomb &&
-                        Defaults.RandomGenerator.Next(100) < 10)
+                        Defaults.RandomGenerator.Next(100) < Defaults.OldManChanceForGiftWrap)
                     {
                         bonus = BonusContents.GiftBox;
                         giftBonus = brick.Contents;
@@ -911,7 +911,7 @@ namespace Shock
             else // regular brick
             {
                 brick.Life--;
-                Score += 49;
+                Score += Defaults.ScorePerHitWeapon;
             }
 
             if (brick.Life == 0)
@@ -959,7 +959,7 @@ namespace Shock
             // Every caught bonus, bombs included, gives 400 points before its effect. Only
             // non-bomb bonuses count in the level stats.
             Sounds.ReceiveBonus();
-            Score += 400;
+            Score += Defaults.ScorePerBonus;
             if (contents != BonusContents.Bomb && contents != BonusContents.None)
             {
                 _stats.Bonuses ++;
@@ -1037,13 +1037,11 @@ namespace Shock
                 // game restarted.
                 if (HasLearned(Shock.RPG.Skills.ShockLordShield))
                 {
-                    const int SHIELD_CHANCE = 60;
-                    const int MONEY_CHANCE = 10;
-                    if (Defaults.RPG.HasChance(SHIELD_CHANCE))
+                    if (Defaults.RPG.HasChance(Defaults.RPG.ShockShieldSurvivalChance))
                     {
-                        if (Defaults.RPG.HasChance(MONEY_CHANCE))
+                        if (Defaults.RPG.HasChance(Defaults.RPG.ShockShieldBonusChance))
                         {
-                            Score += 100000;
+                            Score += Defaults.RPG.ShockShieldBonusPoints;
                         }
                     }
                     else
@@ -1145,8 +1143,8 @@ namespace Shock
 
             case BonusContents.Luck:
 
-                // Next(1, 6) gives 1 to 5 coins.
-                Coins += Defaults.RandomGenerator.Next(1, 6);
+                // Next's upper bound is excluded, so this gives 1 to 5 coins.
+                Coins += Defaults.RandomGenerator.Next(Defaults.RPG.LuckCoinsMin, Defaults.RPG.LuckCoinsMax + 1);
                 break;
 
             case BonusContents.Waterworld:
@@ -1156,7 +1154,8 @@ namespace Shock
                     // Each ball slows by 1 to 3 speed increments.
                     ball.Speed -= 
                         Defaults.BallSpeedIncrement * 
-                        Defaults.RandomGenerator.Next(1, 4);
+                        Defaults.RandomGenerator.Next(Defaults.RPG.WaterworldDecrementMultiplierMin,
+                            Defaults.RPG.WaterworldDecrementMultiplierMax + 1);
                 }
                 break;
 
@@ -1567,7 +1566,7 @@ namespace Shock
                     double deltaScore = (newScore - Score) * ScoreMultiplier;
                     if (HasLearned(Shock.RPG.Skills.ShockLordFury))
                     {
-                        deltaScore *= 1.05;
+                        deltaScore *= Defaults.RPG.FuryPercent;
                     }
                     if (ChosenPath == GamePath.ShockLord)
                     {

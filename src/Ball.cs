@@ -237,7 +237,7 @@ namespace Shock
         private const double _ballPaddingForViewDiv2 = _ballPaddingForView / 2;
 
         /// <summary>
-        /// Used both as a percent chance in snow hits and as a start angle in UpdateVelocityRight.
+        /// The start angle of the explosion bounce range in UpdateVelocityRight.
         /// </summary>
         private const int RANGE_DEC = 30;
 
@@ -264,7 +264,7 @@ namespace Shock
         {
             // A ball built this way starts with radius 10 and stays still until StartMoving is
             // called.
-            CreateBall(posScreen, direction, speed, state, 10);
+            CreateBall(posScreen, direction, speed, state, Defaults.BallRadius);
         }
 
         private void CreateBall(Point posScreen, Point direction, double speed, BallState state, double radius)
@@ -468,10 +468,10 @@ namespace Shock
                                     {
                                         case BrickAppearance.Ice:
                                             // Already iced, destroy anyway.
-                                            xyBrick.Life = 0; _lastObjectHit = BallHit.BrickOther; game.Score += 205;
+                                            xyBrick.Life = 0; _lastObjectHit = BallHit.BrickOther; game.Score += Defaults.ScorePerHitShatterGlassWithSnowball;
                                             break;
                                         default:
-                                            xyBrick.Appearance = BrickAppearance.Ice; UpdateLastTimeHitInfo(true); Sounds.HitBrick(xyBrick.Appearance); _lastObjectHit = BallHit.BrickOther; game.Score += 25;
+                                            xyBrick.Appearance = BrickAppearance.Ice; UpdateLastTimeHitInfo(true); Sounds.HitBrick(xyBrick.Appearance); _lastObjectHit = BallHit.BrickOther; game.Score += Defaults.ScorePerHitNormal;
                                             break;
                                     }
                                 }
@@ -484,7 +484,7 @@ namespace Shock
                                         Sounds.HitBrick(xyBrick.Appearance);
                                     }
                                     _lastObjectHit = BallHit.BrickOther;
-                                    game.Score += 25;
+                                    game.Score += Defaults.ScorePerHitNormal;
                                 }
                                 else
                                 {
@@ -493,7 +493,7 @@ namespace Shock
                                     // CheckAndUpdateDirectionIfNeeded.
                                     Sounds.HitBrick(BrickAppearance.Hard);
                                     _lastObjectHit = BallHit.BrickHard;
-                                    game.Score += 1;
+                                    game.Score += Defaults.ScorePerHitNormalHard;
                                 }
                                 break;
                             }
@@ -508,12 +508,12 @@ namespace Shock
                                 if (xyBrick.Appearance == BrickAppearance.Hard)
                                 {
                                     _lastObjectHit = BallHit.BrickHard;
-                                    game.Score += 455;
+                                    game.Score += Defaults.ScorePerHitPlasmaHard;
                                 }
                                 else
                                 {
                                     _lastObjectHit = BallHit.BrickOther;
-                                    game.Score += 48;
+                                    game.Score += Defaults.ScorePerHitPlasma;
                                 }
                                 break;
                             }
@@ -523,16 +523,16 @@ namespace Shock
                                 switch (xyBrick.Appearance)
                                 {
                                     case BrickAppearance.Hard:
-                                        xyBrick.Appearance = BrickAppearance.Ice; UpdateLastTimeHitInfo(true); Sounds.HitBrick(xyBrick.Appearance); _lastObjectHit = BallHit.BrickOther; game.Score += 25;
+                                        xyBrick.Appearance = BrickAppearance.Ice; UpdateLastTimeHitInfo(true); Sounds.HitBrick(xyBrick.Appearance); _lastObjectHit = BallHit.BrickOther; game.Score += Defaults.ScorePerHitNormal;
                                         break;
                                     case BrickAppearance.Ice:
                                         // Already iced, destroy anyway.
-                                        xyBrick.Life = 0; _lastObjectHit = BallHit.BrickOther; game.Score += 205;
+                                        xyBrick.Life = 0; _lastObjectHit = BallHit.BrickOther; game.Score += Defaults.ScorePerHitShatterGlassWithSnowball;
                                         break;
                                     default:
-                                        // RANGE_DEC is used here as a percent chance: 30 of 100
-                                        // hits turn the brick to ice, and the rest take one life.
-                                        if (Defaults.RandomGenerator.Next(100) < RANGE_DEC)
+                                        // 30 of 100 hits turn the brick to ice, and the rest take
+                                        // one life.
+                                        if (Defaults.RandomGenerator.Next(100) < Defaults.ChanceSnowballToFreezeNormalBrick)
                                         {
                                             xyBrick.Appearance = BrickAppearance.Ice;
                                         }
@@ -547,7 +547,7 @@ namespace Shock
                                         }
 
                                         _lastObjectHit = BallHit.BrickOther;
-                                        game.Score += 25;
+                                        game.Score += Defaults.ScorePerHitNormal;
                                         break;
                                 }
                                 break;
@@ -682,11 +682,11 @@ namespace Shock
             StopMoving();
             Point posScreen = Globals.ToScreen(Defaults.BallPos);
             posScreen.X += Globals.LeftWallXScreen;
-            Radius = 10;
+            Radius = Defaults.BallRadius;
             PosScreen = posScreen;
             Direction = Defaults.BallDirection;
             State = BallState.Normal;
-            Speed = 0.4;
+            Speed = Defaults.BallSpeed;
             IsInGlobeMode = false;
             _speedOnHit = -1;
             _lastObjectHit = BallHit.None;
@@ -826,7 +826,7 @@ namespace Shock
                 {
                     const double visibleVillagerWallHeight = 8;
 
-                    const double villagerVisibleWallTopPos = 206;
+                    const double villagerVisibleWallTopPos = Globals.VillagerWallTopDistanceFromBottom;
                     // The wall band runs from 206 px above the bottom for 8 px, and it is hit when
                     // the centre is inside the band or within one radius of it. Example: with
                     // YResolution 600 the band is 394..402, so a ball of radius 10 centred at 390
@@ -881,7 +881,7 @@ namespace Shock
                 }
 
                 // Bottom walls.
-                if (PosScreen.Y + RadiusScreen + 35 >= Globals.YResolution)
+                if (PosScreen.Y + RadiusScreen + Globals.BottomRailHeight >= Globals.YResolution)
                 {
                     // The shield works 35 px above the bottom edge and is used up by one bounce.
                     if (Globals.Game.IsEssenceShieldEnabled)
@@ -898,7 +898,7 @@ namespace Shock
                 if (PosScreen.Y - RadiusScreen >= Globals.YResolution)
                 {
                     if (Globals.Game.ChosenPath == Shock.RPG.GamePath.MoonGoddess &&
-                        Defaults.RPG.HasChance(10))
+                        Defaults.RPG.HasChance(Defaults.RPG.LevitationBounceBackChance))
                     {
                         UpdateVelocityBottom(false, false);
                         Sounds.HitWalls();
@@ -1006,8 +1006,8 @@ namespace Shock
                 // renormalises. Example: the ball is straight above the paddle, moving (0.6,
                 // -0.8). The pull adds (0, 1), giving (0.6, 0.2), which becomes about (0.949,
                 // 0.316). Within 50 px of the paddle centre there is no pull.
-                _direction.X -= forceX * 1 / forceDistance;
-                _direction.Y -= forceY * 1 / forceDistance;
+                _direction.X -= forceX * Defaults.RPG.AttractionForceSize / forceDistance;
+                _direction.Y -= forceY * Defaults.RPG.AttractionForceSize / forceDistance;
 
                 forceX = _direction.X;
                 forceY = _direction.Y;

@@ -7,7 +7,7 @@ namespace Shock
     {
         public string Name = string.Empty;
         public List<Brick> Bricks;
-        private Size DefaultResolution = new Size(1024, 768);
+        private Size DefaultResolution = new Size(Defaults.XMax, Defaults.YMax);
         public int TotalBonuses = 0;
 
         /// <summary>

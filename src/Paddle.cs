@@ -69,8 +69,8 @@ namespace Shock
             // constructor.
             this.State = PaddleState.Normal;
             this.AttachedBall = null;
-            PosYCurrZoom = Globals.YResolution - 50 - Globals.PlayAreaYOffset;
-            _width = 80;
+            PosYCurrZoom = Globals.YResolution - Defaults.PaddleHeight - Globals.PlayAreaYOffset;
+            _width = Defaults.PaddleWidth;
 			this.SetWidthOnControls(_width);
         }
 
@@ -88,13 +88,13 @@ namespace Shock
         {
             double oldPosition = _posX;
             _posX = xPos;
-            if (_posX < 2 + Globals.LeftWallX)
+            if (_posX < Defaults.PaddleSideMargin + Globals.LeftWallX)
             {
-                _posX = 2 + Globals.LeftWallX;
+                _posX = Defaults.PaddleSideMargin + Globals.LeftWallX;
             }
-            if (_posX > Globals.RightWallX - 2 - Width)
+            if (_posX > Globals.RightWallX - Defaults.PaddleSideMargin - Width)
             {
-                _posX = Globals.RightWallX - 2 - Width;
+                _posX = Globals.RightWallX - Defaults.PaddleSideMargin - Width;
             }
             oldPosition = _posX - oldPosition;
 
@@ -125,9 +125,9 @@ namespace Shock
         public void IncreaseWidth()
         {
             double oldWidth = _width;
-            _width += 20;
-            if (_width > 160)
-                _width = 160;
+            _width += Defaults.PaddleWidthIncrement;
+            if (_width > Defaults.PaddleMaxWidth)
+                _width = Defaults.PaddleMaxWidth;
             this.MoveBy((oldWidth - _width) / 2);
             this.SetWidthOnControls(_width);
         }
@@ -139,9 +139,9 @@ namespace Shock
         public void DecreaseWidth()
         {
             double oldWidth = _width;
-            _width -= 20;
-            if (_width < 39.6)
-                _width = 39.6;
+            _width -= Defaults.PaddleWidthIncrement;
+            if (_width < Defaults.PaddleMinWidth)
+                _width = Defaults.PaddleMinWidth;
             this.MoveBy((oldWidth - _width) / 2);
             this.SetWidthOnControls(_width);
         }
@@ -167,12 +167,12 @@ namespace Shock
             {
                 case PaddleState.Weapon:
                     staticLeftWidth = 53;
-                    staticRightWidth = 19.8;
+                    staticRightWidth = Defaults.PaddlePaddingImageWidthScreen;
                     break;
                 case PaddleState.Normal:
                 default:
-                    staticLeftWidth = 19.8;
-                    staticRightWidth = 19.8;
+                    staticLeftWidth = Defaults.PaddlePaddingImageWidthScreen;
+                    staticRightWidth = Defaults.PaddlePaddingImageWidthScreen;
                     break;
             }
 
@@ -198,6 +198,6 @@ namespace Shock
         /// <summary>
         /// This is static and shared by every paddle; ResetToDefault sets it again.
         /// </summary>
-        public static double PosYCurrZoom = Globals.YResolution - 50 - Globals.PlayAreaYOffset;
+        public static double PosYCurrZoom = Globals.YResolution - Defaults.PaddleHeight - Globals.PlayAreaYOffset;
     }
 }

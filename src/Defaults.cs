@@ -24,7 +24,7 @@ namespace Shock
         public const int XMax = 1024; 
         public const int YMin = 0;
         public const int YMax = 768;
-        public static readonly TimeSpan TimeoutForBallHittingHardBricksOnlyLong = TimeSpan.FromSeconds(BallRadius);
+        public static readonly TimeSpan TimeoutForBallHittingHardBricksOnlyLong = TimeSpan.FromSeconds(10.0);
         public static readonly TimeSpan TimeoutForBallHittingHardBricksOnlyShort = TimeSpan.FromSeconds(2.0);
         public const int OldManChanceForGiftWrap = 10; // in %
         public const int ChanceSnowballToFreezeNormalBrick = 30; // in %
@@ -91,7 +91,7 @@ namespace Shock
                 if (Globals.Game == null)
                     return 0.1;
                 if (Globals.Game.ChosenPath == GamePath.ShockLord)
-                    return 0.2;
+                    return RPG.ShockLordBallMinSpeed;
                 else
                     return 0.1;
             }
@@ -104,7 +104,7 @@ namespace Shock
                 if (Globals.Game == null)
                     return 1.0;
                 if (Globals.Game.ChosenPath == GamePath.ShockLord)
-                    return 1.4;
+                    return RPG.ShockLordBallMaxSpeed;
                 else
                     return 1.0;
             }

@@ -59,7 +59,7 @@ namespace Shock
       if (Globals.Game.Coins > 0)
       {
         // Each leftover coin is worth 3750 points, so 4 coins offer 15000.
-        btnBuyScore.Content = string.Format(" Buy {0} points ", Globals.Game.Coins * 3750);
+        btnBuyScore.Content = string.Format(" Buy {0} points ", Globals.Game.Coins * Defaults.PointsPerCoin);
         btnBuyScore.Visibility = Visibility.Visible;
       }
       else
@@ -152,7 +152,7 @@ namespace Shock
 
     private void btnBuyScore_Click(object sender, RoutedEventArgs e)
     {
-      Globals.Game.Score += Globals.Game.Coins * 3750;
+      Globals.Game.Score += Globals.Game.Coins * Defaults.PointsPerCoin;
       // Zeroing the coins and hiding the button keeps them from being traded twice.
       Globals.Game.Coins = 0;
       btnBuyScore.Visibility = Visibility.Collapsed;

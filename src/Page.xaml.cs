@@ -203,7 +203,7 @@ namespace Shock
             this.game = new Game(this.canvasPaddle, this.paddleNormal, this.paddleMagnet, this.paddleWeapon);
             Globals.Game = this.game;
             // Must follow the game's creation and come before any login-driven restart later on.
-            this.game.Life = 2;
+            this.game.Life = Defaults.InitialPaddleCount;
 
             this._lastTime = DateTime.Now;
             timer = new DispatcherTimer();
@@ -401,7 +401,7 @@ namespace Shock
                                 // Both counters rise by the same 10, so their difference stays
                                 // unchanged when one of these bonuses is missed.
                                 this.game.BallsReceived += 10;
-                                this.game.BallsDropped += 10;
+                                this.game.BallsDropped += Defaults.ReflexLostBonusPenalty;
                             }
                             bonus.RemoveFromScreen();
                             // Passes false here and true for a lost ball, because a missed bonus
@@ -477,11 +477,11 @@ namespace Shock
                                 }
                                 if (hitType == BallHit.BrickTeleport)
                                 {
-                                    this.game.BallsReceived += 2;
+                                    this.game.BallsReceived += Defaults.ReflexTeleportExitDirectHitBonus;
                                 }
                                 if (hitType == BallHit.BrickExplosion && ball.State == BallState.Normal)
                                 {
-                                    this.game.BallsReceived += 10;
+                                    this.game.BallsReceived += Defaults.ReflexExplosionExitDirectHitBonus;
                                 }
 
                             }
@@ -492,7 +492,7 @@ namespace Shock
                             result = ball.HitTestWalls();
                             if (result == HitTestResult.BottomRail)
                             {
-                                this.game.BallDropped(5);
+                                this.game.BallDropped(Defaults.ReflexBallDroppedPenalty);
                             }
                             else if (result == HitTestResult.OutOfScreenBottom)
                             {
@@ -509,7 +509,7 @@ namespace Shock
                                 {
                                     if (this.game.Life > 0)
                                     {
-                                        this.game.BallDropped(9);
+                                        this.game.BallDropped(Defaults.ReflexLastBallDroppedPenalty);
                                     }
                                     this.game.RemoveLife();
                                     fullLoopExit = true;
@@ -523,11 +523,11 @@ namespace Shock
                                     this.game.Balls.Remove(ball);
                                     if (this.game.Balls.Count == 1)
                                     {
-                                        this.game.BallDropped(8);
+                                        this.game.BallDropped(Defaults.Reflex2ndLastBallDroppedPenalty);
                                     }
                                     else 
                                     {
-                                        this.game.BallDropped(5);
+                                        this.game.BallDropped(Defaults.ReflexBallDroppedPenalty);
                                     }
                                     ball.RemoveFromScreen();
                                 }
@@ -571,10 +571,10 @@ namespace Shock
             // example, at 1920x1080 the zoom is min(1.875, 1.40625) = 1.40625 and the field is
             // 1440 px wide. LeftWallXScreen is then 240 and RightWallXScreen 1680. In playfield
             // units that is 170.67 and 1194.67, still 1024 apart.
-            Globals.Zoom = Math.Min(Globals.XResolution / 1024,
-                Globals.YResolution / 768);
+            Globals.Zoom = Math.Min(Globals.XResolution / Defaults.XMax,
+                Globals.YResolution / Defaults.YMax);
 
-            Globals.LeftWallXScreen = (Globals.XResolution - Globals.Zoom * 1024) / 2;
+            Globals.LeftWallXScreen = (Globals.XResolution - Globals.Zoom * Defaults.XMax) / 2;
             Globals.RightWallXScreen = Globals.XResolution - Globals.LeftWallXScreen;
 
             Globals.LeftWallX = Globals.LeftWallXScreen / Globals.Zoom;

@@ -25,8 +25,8 @@ namespace Shock.Utilities
         {
             // The value is XORed with the phrase first and base-encoded second. GetSavedLogin has
             // to undo these steps in reverse order.
-            email = Globals.ConvertToBase(Globals.Xorf(email, "I am a lame cheater"));
-            alias = Globals.ConvertToBase(Globals.Xorf(alias, "I am a lame cheater"));
+            email = Globals.ConvertToBase(Globals.Xorf(email, Globals.IAmALameCheater));
+            alias = Globals.ConvertToBase(Globals.Xorf(alias, Globals.IAmALameCheater));
             SetCookie(ShockEmailCookieKey, email);
             SetCookie(ShockAliasCookieKey, alias);
         }
@@ -49,8 +49,8 @@ namespace Shock.Utilities
             alias = Globals.ConvertFromBase(alias);
             if (string.IsNullOrEmpty(email) || string.IsNullOrEmpty(alias))
                 return false;
-            email = Globals.Xorb(email, "I am a lame cheater");
-            alias = Globals.Xorb(alias, "I am a lame cheater");
+            email = Globals.Xorb(email, Globals.IAmALameCheater);
+            alias = Globals.Xorb(alias, Globals.IAmALameCheater);
             if (string.IsNullOrEmpty(email) || string.IsNullOrEmpty(alias))
                 return false;
             return true;

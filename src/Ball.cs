@@ -247,12 +247,12 @@ namespace Shock
             // upward for a directionAngle of 0, whatever the sign of the source's Y.
             // directionAngle is in degrees. Example: with source X 0 and directionAngle 30, the
             // direction becomes (-0.5, -0.866).
-            double startAngle100 = -Math.Asin(fromBall.Direction.X);
-            double angle100 = startAngle100 + directionAngle * Math.PI / 180;
+            double startAngle = -Math.Asin(fromBall.Direction.X);
+            double angle = startAngle + directionAngle * Math.PI / 180;
 
             CreateBall(
                 fromBall.PosScreen,
-                new Point(-Math.Sin(angle100), -Math.Cos(angle100)),
+                new Point(-Math.Sin(angle), -Math.Cos(angle)),
                 fromBall.Speed,
                 fromBall.State,
                 fromBall.Radius);
@@ -326,7 +326,7 @@ namespace Shock
                     return HitTestResult.None;
                 }
 
-                bool isCoreBrickHitTestResultDetected = false;
+                bool isOverNextTeleport = false;
 
                 List<Brick> bricks = game.Level.Bricks;
 
@@ -370,7 +370,7 @@ namespace Shock
                 // ball cannot destroy.
                 if (inGlobeModeAndShouldExitCached)
                 {
-                    bool isGlobeBallHitTestResultInHitEmptyRange = true;
+                    bool isGlobeBallInEmptyRange = true;
                     for (int i = 0; i < startIndex; i++)
                     {
                         int xyIndex = game.XYSortedVisibleBrickIndices[i];
@@ -397,12 +397,12 @@ namespace Shock
                         {
                             // The globe ball still overlaps a brick that a normal ball
                             // cannot destroy.
-                            isGlobeBallHitTestResultInHitEmptyRange = false;
+                            isGlobeBallInEmptyRange = false;
                             break;
                         }
                     }
 
-                    if (!isGlobeBallHitTestResultInHitEmptyRange)
+                    if (!isGlobeBallInEmptyRange)
                     {
                         // Stay in globe mode until the ball leaves such bricks.
                         return HitTestResult.None;
@@ -443,7 +443,7 @@ namespace Shock
                         // brick.
                         if (xyIndex == _nextTeleportIndex)
                         {
-                            isCoreBrickHitTestResultDetected = true;
+                            isOverNextTeleport = true;
                             continue;
                         }
 
@@ -613,7 +613,7 @@ namespace Shock
 
                 // Forget the destination teleport once the ball no longer overlaps it, unless a
                 // new teleport entry started during this call.
-                if (!isCoreBrickHitTestResultDetected && TransitionState != BallTransitionState.EnteringTeleport)
+                if (!isOverNextTeleport && TransitionState != BallTransitionState.EnteringTeleport)
                 {
                     _nextTeleportIndex = -1;
                     _nextTeleportBrick = null;

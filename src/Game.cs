@@ -419,25 +419,25 @@ namespace Shock
         {
             // Orders brick indices by left edge, then by top edge within a column. Equal positions
             // compare as 0.
-            double x = _level.Bricks[i1].Pos.X;
-            double x2 = _level.Bricks[i2].Pos.X;
-            if (x < x2)
+            double pos1 = _level.Bricks[i1].Pos.X;
+            double pos2 = _level.Bricks[i2].Pos.X;
+            if (pos1 < pos2)
             {
                 return -1;
             }
-            else if (x > x2)
+            else if (pos1 > pos2)
             {
                 return 1;
             }
             else // xs equal, same column
             {
-                x = _level.Bricks[i1].Pos.Y;
-                x2 = _level.Bricks[i2].Pos.Y;
-                if (x < x2)
+                pos1 = _level.Bricks[i1].Pos.Y;
+                pos2 = _level.Bricks[i2].Pos.Y;
+                if (pos1 < pos2)
                 {
                     return -1;
                 }
-                else if (x > x2)
+                else if (pos1 > pos2)
                 {
                     return 1;
                 }
@@ -681,8 +681,8 @@ namespace Shock
 
             // Turns 2 to 6 distinct live freezable bricks into ice for 49 points each. No life
             // changes, so this cannot end the level.
-            int toDestroyCount = Defaults.RandomGenerator.Next(2, 7);
-            for (int i = 0; i < toDestroyCount; i++)
+            int toFreezeCount = Defaults.RandomGenerator.Next(2, 7);
+            for (int i = 0; i < toFreezeCount; i++)
             {
                 int ind = 0;
                 int index = 0;

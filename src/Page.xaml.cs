@@ -1036,13 +1036,13 @@ namespace Shock
         {
             int level;
             int lives;
-            var type = this.textSecretCode.Text.ToUpper();
+            var code = this.textSecretCode.Text.ToUpper();
             // Comparison is on the upper-cased text, so codes are case-insensitive. CHOOSE returns
             // before the pending jump is cleared, so a level code typed earlier stays in effect.
-            if (type == "CHOOSE")
+            if (code == "CHOOSE")
             {
                 this._chooseCodeApplied = true;
-                SetSecretCodeInfo(string.Format("Path choice enabled"));
+                SetSecretCodeInfo("Path choice enabled");
                 return;
             }
 
@@ -1051,7 +1051,7 @@ namespace Shock
             _jumpToLevel = -1;
             _jumpToLives = -1;
 
-            if (Globals.RetrieveLevelInfo(type, out level, out lives))
+            if (Globals.RetrieveLevelInfo(code, out level, out lives))
             {
                 // Accepts only a level index inside the loaded level list and 0 to 100 lives.
                 // Anything else is treated like an unknown code.

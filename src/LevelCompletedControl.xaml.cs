@@ -19,7 +19,7 @@ namespace Shock
     private LevelStats _stats;
     private int _percent = 100;
     private SolidColorBrush grayBrush = new SolidColorBrush(Colors.Gray);
-    private SolidColorBrush goldBrush = new SolidColorBrush(Colors.Gold);
+    private SolidColorBrush goldBrush = new SolidColorBrush(Color.FromArgb(255, 255, 215, 0));
 
     #endregion
 

@@ -8,8 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Markup;
-using DateTime = System.DateTime;
-using Duration = System.Windows.Duration;
 
 namespace Shock
 {

@@ -23,7 +23,7 @@ namespace Shock
         private Storyboard _storyboard;
         private DoubleAnimation _animY;
         private Duration _duration = new Duration(TimeSpan.FromMilliseconds(_msec));
-        private Duration _durationAppearAnim = (Duration) TimeSpan.FromSeconds(0.5);
+        private Duration _durationAppearAnim = TimeSpan.FromSeconds(0.5);
         private Image _bonus;
         private bool _isMoving = false;
 

@@ -246,8 +246,7 @@ namespace Shock
         private static Point DirectionFromAngle(double angle)
         {
             double angleRad = angle * Math.PI / 180.0;
-            Point ret = new Point(-Math.Sin(angleRad), -Math.Cos(angleRad));
-            return ret;
+            return new Point(-Math.Sin(angleRad), -Math.Cos(angleRad));
         }
 
         /// <summary>

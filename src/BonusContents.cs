@@ -124,7 +124,7 @@ namespace Shock
     /// </summary>
     FrozenPlain,
     /// <summary>
-    /// Members after ShockLord have no set numbers, so they take the next value in order. Putting a
+    /// No member has a set number, so each takes the next value in order. Putting a
     /// new bonus here changes the number of ShoutOfTheNorth, Random, None and Last. Last always
     /// sits one above None, and nothing comes after it.
     /// </summary>

@@ -7,27 +7,27 @@ namespace Shock
   enum ReflexesRating
   {
     /// <summary>
-    /// Ratings less than 10
+    /// Ratings less than 20.
     /// </summary>
     Turtle,
 
     /// <summary>
-    /// Ratings between 10 and 19.
+    /// Ratings between 20 and 39.
     /// </summary>
     Human,
 
     /// <summary>
-    /// Ratings between 20 and 79.
+    /// Ratings between 40 and 69.
     /// </summary>
     Cat,
 
     /// <summary>
-    /// Ratings between 80 and 199.
+    /// Ratings between 70 and 89.
     /// </summary>
     Snake,
 
     /// <summary>
-    /// Ratings greater than 199.
+    /// Ratings of 90 and more.
     /// </summary>
     God,
 
